@@ -209,19 +209,6 @@ public class Item : MonoBehaviour
             Projectile projectileComponent = projectile.GetComponent<Projectile>();
             projectileComponent.SetItem(this);
 
-            if (isThrowable)
-            {
-                // A one-throw item leaves its owner's hand before it is hidden. Other throwables
-                // stay held but hidden until re-enabled. Later loop iterations still run after the
-                // item is hidden.
-                if (isOneThrowThrowable)
-                {
-                    character.DropItem(this);
-                }
-
-                gameObject.SetActive(false);
-            }
-
             Collider2D[] iProjectileColliders = projectile.GetComponentsInChildren<Collider2D>(true);
             foreach (Collider2D iProjectileCollider in iProjectileColliders)
             {
@@ -312,6 +299,19 @@ public class Item : MonoBehaviour
             {
                 // Spin is 750–3500 degrees per second, opposite in sign to the hips' x scale.
                 projectileComponent.rigidbody.angularVelocity += Random.Range(750f, 3500f) * -Mathf.Sign(character.hips.localScale.x);
+            }
+
+            if (isThrowable)
+            {
+                // A one-throw item leaves its owner's hand before it is hidden. Other throwables
+                // stay held but hidden until re-enabled. Later loop iterations still run after the
+                // item is hidden.
+                if (isOneThrowThrowable)
+                {
+                    character.DropItem(this);
+                }
+
+                gameObject.SetActive(false);
             }
         }
 
