@@ -19,7 +19,7 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        internal override bool isAlive => !isDestroyed && gameObject.isAlive;
+        internal override bool isAlive => gameObject.isAlive;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 

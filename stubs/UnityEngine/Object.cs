@@ -28,7 +28,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
 
         /// <summary>Takes effect at the end of the frame.</summary>
-        public static void Destroy(Object obj) => Engine.Destroy(obj);
+        public static void Destroy(GameObject obj) => Engine.Destroy(obj);
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
     }

@@ -52,7 +52,7 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
 
         /// <summary>A direct child by name, else null.</summary>
-        public Transform Find(string n) => children.Find(child => child.name == n);
+        public Transform Find(string childName) => children.Find(child => child.name == childName);
 
         public Vector3 TransformPoint(Vector3 point)
         {
