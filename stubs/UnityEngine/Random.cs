@@ -3,9 +3,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) => generator = new System.Random(seed);
+        private static readonly System.Random generator = new System.Random();
 
         /// <summary>The maximum is excluded, as in Unity.</summary>
         public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? generator.Next(minInclusive, maxExclusive) : minInclusive;
