@@ -4,5 +4,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+
+        public bool isActiveAndEnabled => this && enabled && gameObject.activeInHierarchy;
     }
 }
