@@ -71,9 +71,7 @@ public class GameplayScene
         floor = floorObject.AddComponent<Collider2D>();
         ProjectileHitsSurfaceCollisionEffect effect = floorObject.AddComponent<ProjectileHitsSurfaceCollisionEffect>();
         Set(effect, "particlesPrefab", AddChild(prefabs, "Dust", Vector2.zero));
-        GameObject hole = AddChild(prefabs, "Hole", Vector2.zero);
-        hole.AddComponent<SpriteRenderer>();
-        Set(effect, "graphicsPrefab", hole);
+        Set(effect, "graphicsPrefab", AddSprite(prefabs, "Hole", Vector2.zero, 0));
         Set(effect, "graphicsColor", new Color(.2f, .15f, .1f));
         Set(effect, "penetrationSounds", new[] { sound });
 
@@ -82,11 +80,12 @@ public class GameplayScene
         Set(bullet.AddComponent<Projectile>(), "ricochetSounds", new[] { sound });
         GameObject thrownKnife = AddBody(prefabs, "Thrown Knife", Vector2.zero, "Projectile");
         AddChild(thrownKnife, "Blade", new Vector2(.2f, 0f), "Damager").AddComponent<Collider2D>();
-        Set(thrownKnife.AddComponent<Projectile>(), "isStuckable", true);
-        Set(thrownKnife.GetComponent<Projectile>(), "collisionSounds", new[] { sound });
+        Projectile knifeProjectile = thrownKnife.AddComponent<Projectile>();
+        Set(knifeProjectile, "isStuckable", true);
+        Set(knifeProjectile, "collisionSounds", new[] { sound });
         GameObject thrownBottle = AddBody(prefabs, "Thrown Bottle", Vector2.zero, "Projectile");
         thrownBottle.AddComponent<Disassembler>();
-        AddChild(thrownBottle, "Shard", Vector2.zero).AddComponent<SpriteRenderer>();
+        AddSprite(thrownBottle, "Shard", Vector2.zero, 0);
         thrownBottle.AddComponent<Projectile>();
         soulPrefab = AddChild(prefabs, "Soul", Vector2.zero);
         soulPrefab.AddComponent<ParticleSystem>();
@@ -111,7 +110,7 @@ public class GameplayScene
         bottle.isThrowable = bottle.isOneThrowThrowable = true;
         bottle.projectileVelocity = 15f;
         bottle.gameObject.AddComponent<Disassembler>();
-        AddChild(bottle.gameObject, "Glass", Vector2.zero).AddComponent<SpriteRenderer>();
+        AddSprite(bottle.gameObject, "Glass", Vector2.zero, 0);
     }
 
     private void BuildContent(ManagerContent content)
