@@ -499,6 +499,7 @@ public class ManagerContent : MonoBehaviour {
 			name = "Kunaidur",
 			localizedName = ManagerSettings.language == "English" ? "Kunaidur" : "Кунайдер",
 			prefab = itemsPrefabs[1],
+			sprite = itemsSprites[1]
 		};
 		items.Add(kunaidur);
 

@@ -37,6 +37,7 @@ public class ManagerContentTests : SceneTest
         Assert.True(catalogue.Single(e => e.name == "Axe").isUnlocked);
         Assert.False(catalogue.Single(e => e.name == "Kunaidur").isUnlocked);
         Assert.Equal("Топорик", catalogue.Single(e => e.name == "Axe").localizedName);
+        Assert.Same(ManagerContent.instance.itemsSprites[1], ManagerContent.instance.items.Single(e => e.name == "Kunaidur").sprite);
 
         var goal = catalogue.Single(e => e.id == ManagerData.goalItemID);
         Assert.False(goal.isUnlocked);
