@@ -865,11 +865,10 @@ public class ManagerContent : MonoBehaviour {
 		List<E> randomList = new List<E>();
 
 		List<E> originalList = new List<E>(inputList);
-		System.Random generator = new System.Random();
 		int randomIndex = 0;
 
 		while (originalList.Count > 0) {
-			randomIndex = generator.Next(0, originalList.Count);
+			randomIndex = UnityEngine.Random.Range(0, originalList.Count);
 			randomList.Add(originalList[randomIndex]);
 			originalList.RemoveAt(randomIndex);
 		}
