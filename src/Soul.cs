@@ -17,11 +17,11 @@ public class Soul : MonoBehaviour
     /// Sends the soul to the opponent's gem. Souls from non-player characters are cyan and set
     /// toPlayer. The player's souls are green.
     /// </summary>
-    public void SetTargetAndColor(Character wp)
+    public void SetTargetAndColor(Character character)
     {
         var main = ps.main;
 
-        if (wp.isPlayer)
+        if (character.isPlayer)
         {
             toPlayer = false;
             main.startColor = Color.green;
@@ -32,7 +32,7 @@ public class Soul : MonoBehaviour
             main.startColor = Color.cyan;
         }
 
-        target = wp.opponent.gem;
+        target = character.opponent.gem;
     }
 
     private void Update()
