@@ -333,15 +333,15 @@ public class Item : MonoBehaviour
         // Integer Random.Range excludes its maximum. So x is a whole number in -5..4, y is a float
         // in 0..5, and spin is in -2500..2499.
         int velocity = 5;
-        Vector2 velocitiy = new Vector2(Random.Range(-velocity, velocity), Random.Range(0f, velocity));
+        Vector2 dropVelocity = new Vector2(Random.Range(-velocity, velocity), Random.Range(0f, velocity));
 
         int angularVelocity = 2500;
-        int angularVelocitiy = Random.Range(-angularVelocity, angularVelocity);
+        int dropAngularVelocity = Random.Range(-angularVelocity, angularVelocity);
 
         // The body must be dynamic for the toss and gravity to act once it is off the hand.
         rigidbody.isKinematic = false;
-        rigidbody.velocity += velocitiy;
-        rigidbody.angularVelocity += angularVelocitiy;
+        rigidbody.velocity += dropVelocity;
+        rigidbody.angularVelocity += dropAngularVelocity;
     }
 
     public void MakeInactive()
