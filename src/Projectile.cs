@@ -211,9 +211,9 @@ public class Projectile : MonoBehaviour
                 limb.Damage(transform.position, 1f);
                 collision.rigidbody.velocity += heading * ManagerSettings.projectilesKnockback;
 
-                foreach (Collider2D colliders in GetComponentsInChildren<Collider2D>(true))
+                foreach (Collider2D projectileCollider in GetComponentsInChildren<Collider2D>(true))
                 {
-                    colliders.enabled = false;
+                    projectileCollider.enabled = false;
                 }
 
                 // Static and parented to the limb, so it rides along. The parent check at the top
@@ -269,9 +269,9 @@ public class Projectile : MonoBehaviour
             // with a Janitor.
             if (collision.otherCollider.tag == "Damager")
             {
-                foreach (Collider2D colliders in GetComponentsInChildren<Collider2D>(true))
+                foreach (Collider2D projectileCollider in GetComponentsInChildren<Collider2D>(true))
                 {
-                    colliders.enabled = false;
+                    projectileCollider.enabled = false;
                 }
 
                 rigidbody.bodyType = RigidbodyType2D.Static;
